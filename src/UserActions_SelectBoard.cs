@@ -1,0 +1,162 @@
+using System;
+
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class UserActions_SelectBoard : MonoBehaviour {
+    
+    public GameObject buttonBuy;
+    public GameObject buttonPlay;
+
+    public Text textPrize;
+    public Text textScore;
+
+    public GameObject[] howerboards;
+
+    public GameObject canvasLoading;
+    public Image progressBar;
+    public AsyncOperation asyncOperator;
+
+    void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            SceneManager.LoadScene("Start");
+        }
+
+        // asyncOperator stays null until a load starts; the exception from the empty catch is
+        // swallowed every frame until then.
+        try
+        {
+            progressBar.fillAmount = asyncOperator.progress;
+        }
+        catch (Exception ex)
+        {
+        }
+    }
+
+    public void Action_Next() {
+        
+        DataBaseHelper.Save_SelectedBoard();
+        // The tutorial is shown first on the first play, because the flag stays 0 until the
+        // tutorial finishes.
+        if (CommonData.isTutorialShowed == 0)
+        {
+            LoadTutorial();
+        }
+        else
+        {
+            SceneManager.LoadScene("SelectLevel");
+        }
+	}
+
+    public void LoadTutorial()
+    {
+        canvasLoading.SetActive(true);
+        asyncOperator = Application.LoadLevelAsync("Tutorial");
+        asyncOperator.allowSceneActivation = true;
+    }
+
+    /// <summary>
+    /// Cycles backwards through the boards, wrapping from the first board to the last.
+    /// </summary>
+    public void Action_Left() {
+        if (CommonData.selectedBoard > 0)
+        {
+            CommonData.selectedBoard--;
+        }
+        else
+        {
+            CommonData.selectedBoard = howerboards.Length - 1;
+        }
+        RenderComponent();
+    }
+
+    public void Action_Right() {
+        if (CommonData.selectedBoard < howerboards.Length - 1)
+        {
+            CommonData.selectedBoard++;
+        }
+        else {
+            CommonData.selectedBoard = 0;
+        }
+        RenderComponent();
+	}
+
+    public void Action_Buy() {
+        // prize comes from RenderPrize; if the shown board has no priced case, prize is still 0
+        // and the purchase is free.
+        if (CommonData.score >= Data_SelectBoard.prize) {
+            CommonData.score -= Data_SelectBoard.prize;
+            DataBaseHelper.Save_Score();
+
+            // Ownership is a count, not a set: buying raises the number of owned boards, so boards
+            // are treated as owned in index order.
+            CommonData.accessedBoardsCount++;
+            DataBaseHelper.Save_AccessBoardCount();
+
+            RenderComponent();
+        }
+    }
+
+    public void Action_GetMoney() {
+        // The reward callback is set before showing the video, so only a finished ad grants the
+        // 1000 points.
+        AdsController.Instance().onVideoFinished = new AdsController.OnVideoFinished(GetMoney);
+        AdsController.Instance().TryToShowVideoBanner();
+    }
+
+    void GetMoney()
+    {
+        CommonData.score += 1000;
+        DataBaseHelper.Save_Score();
+        RenderComponent();
+    }
+
+    private void RenderComponent() {
+        RenderBoards ();
+        RenderButtons ();
+        RenderPrize ();
+        RenderScore ();
+    }
+
+	private void RenderBoards () {
+        foreach (GameObject howerboard in howerboards) {
+			howerboard.SetActive (false);
+		}
+        howerboards[CommonData.selectedBoard].SetActive(true);
+	}
+
+    private void RenderButtons() {
+        // Boards with an index below accessedBoardsCount are owned. With a count of 1, only board
+        // 0 is playable.
+        if (CommonData.selectedBoard < CommonData.accessedBoardsCount) {
+            buttonBuy.SetActive(false);
+            buttonPlay.SetActive(true);
+        } else {
+            buttonBuy.SetActive(true);
+            buttonPlay.SetActive(false);
+        }
+    }
+
+    private void RenderPrize() {
+        if (buttonBuy.activeSelf) {
+            switch (CommonData.selectedBoard) {
+                case 1:
+                    Data_SelectBoard.prize = 10000;
+                    textPrize.text = "$ " + Data_SelectBoard.prize;
+                    break;
+                case 2:
+                    Data_SelectBoard.prize = 25000;
+                    textPrize.text = "$ " + Data_SelectBoard.prize;
+                    break;
+            }
+        }
+    }
+
+    private void RenderScore() {
+        textScore.text = CommonData.score + System.String.Empty;
+    }
+
+}
