@@ -39,6 +39,7 @@ public class DownTrigger_Tutorial : MonoBehaviour
         {
             return;
         }
+        time_Score = 0;
         IsOnTriggerStay = true;
     }
 
@@ -53,6 +54,7 @@ public class DownTrigger_Tutorial : MonoBehaviour
         {
             return;
         }
+        time_Score = 0;
         IsOnTriggerStay = true;
     }
 
@@ -68,20 +70,18 @@ public class DownTrigger_Tutorial : MonoBehaviour
             return;
         }
 
-        // time_Score is set on the first exit and never cleared, so the 0.5 second delay is
-        // measured from the first exit only. Later exits clear the flag at once.
-        if (time_Score == 0)
-        {
-            time_Score = Time.time;
-        }
-        if (Time.time - time_Score >= 0.5)
-        {
-            IsOnTriggerStay = false;
-        }
+        // The board counts as airborne once it has been off the ground for 0.5 seconds from this
+        // exit; touching ground again clears time_Score and cancels it.
+        time_Score = Time.time;
     }
 
     void Update()
     {
+        if (time_Score != 0 && Time.time - time_Score >= 0.5)
+        {
+            time_Score = 0;
+            IsOnTriggerStay = false;
+        }
         _RenderButtons();
     }
 

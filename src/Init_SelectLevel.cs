@@ -15,9 +15,9 @@ public class Init_SelectLevel : MonoBehaviour {
             return;
         }
 
-        // The loop runs to count minus 1, so one fewer button is enabled here than in
-        // UserActions_SelectLevel.OpenLevels. For example, a count of 3 enables buttons 0 and 1.
-        for (int i = 0; i < CommonData.accessedLevelsCount - 1; i++) {
+        // The loop enables buttons 0 through count minus 1, as UserActions_SelectLevel.OpenLevels
+        // does. For example, a count of 3 enables buttons 0, 1 and 2.
+        for (int i = 0; i < CommonData.accessedLevelsCount; i++) {
             buttonsLevels[i].interactable = true;
         }
     }

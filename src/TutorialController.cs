@@ -75,14 +75,14 @@ public class TutorialController : MonoBehaviour
     private void Rotating()
     {
         // Rotation and flips apply only in the air, as reported by
-        // DownTriggerScript.IsOnTriggerStay.
-        if (IsRightRotating && !DownTriggerScript.IsOnTriggerStay)
+        // DownTrigger_Tutorial.IsOnTriggerStay.
+        if (IsRightRotating && !DownTrigger_Tutorial.IsOnTriggerStay)
         {
             // Turns at 360 degrees per second, so one full spin takes one second whatever the
             // frame rate.
             gameObject_HowerboardCOM.transform.Rotate(new Vector3(0, 360 * Time.deltaTime, 0));
         }
-        else if (IsLeftRotating && !DownTriggerScript.IsOnTriggerStay)
+        else if (IsLeftRotating && !DownTrigger_Tutorial.IsOnTriggerStay)
         {
             gameObject_HowerboardCOM.transform.Rotate(new Vector3(0, -360 * Time.deltaTime, 0));
         }
@@ -96,7 +96,7 @@ public class TutorialController : MonoBehaviour
 
     private void ForwardFliping()
     {
-        if (IsForwardFlip && !DownTriggerScript.IsOnTriggerStay)
+        if (IsForwardFlip && !DownTrigger_Tutorial.IsOnTriggerStay)
         {
             // Flips at 120 degrees per second, so a full flip takes three seconds.
             gameObject_Sedan.transform.Rotate(new Vector3(120 * Time.deltaTime, 0, 0));
@@ -104,7 +104,7 @@ public class TutorialController : MonoBehaviour
     }
     private void BackFliping()
     {
-        if (IsBackFlip && !DownTriggerScript.IsOnTriggerStay)
+        if (IsBackFlip && !DownTrigger_Tutorial.IsOnTriggerStay)
         {
             gameObject_Sedan.transform.Rotate(new Vector3(-120 * Time.deltaTime, 0, 0));
         }

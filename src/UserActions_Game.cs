@@ -48,8 +48,10 @@ public class UserActions_Game : MonoBehaviour {
         }
 
         // levelNumber is advanced so that Next_Action reloads Game on the following level; after
-        // level 10 it becomes 11, which no SwitchLevel case handles.
-        CommonData.levelNumber++;
+        // level 10 it stays 10, the last level SwitchLevel handles.
+        if (CommonData.levelNumber < 10) {
+            CommonData.levelNumber++;
+        }
         canvasSuccess.SetActive(true);
         // Time is frozen under the success canvas; both exit buttons restore it to 1 before
         // loading a scene.
