@@ -290,7 +290,7 @@ public static class Program
         controller.gameObject_HowerboardCOM = howerboardCOM;
         controller.rigidbody_Character = body;
 
-        DownTrigger_Tutorial downTrigger = new GameObject("DownTrigger").AddComponent<DownTrigger_Tutorial>();
+        DownTrigger_Tutorial downTrigger = Add<DownTrigger_Tutorial>("DownTrigger");
         downTrigger.ragd = ragdoll;
         downTrigger.character = character;
         downTrigger.canvasTutorial_1 = tutorial1;
@@ -305,6 +305,5 @@ public static class Program
         downTrigger.buttonBackFlip = Add("BackFlip");
         downTrigger.buttonLeftRotation = Add("LeftRotation");
         downTrigger.buttonRightRotation = Add("RightRotation");
-        SceneManager.objects.Add(downTrigger.gameObject);
     }
 }
