@@ -90,7 +90,7 @@ public class TutorialController : MonoBehaviour
         {
             // Resets the board's turn whenever no rotation is held, unless a forward flip is in
             // progress.
-            gameObject_HowerboardCOM.transform.rotation = new Quaternion(0, 0, 0, 0);
+            gameObject_HowerboardCOM.transform.rotation = Quaternion.identity;
         }
     }
 

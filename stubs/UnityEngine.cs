@@ -88,14 +88,7 @@ namespace UnityEngine
     public class Transform : Component
     {
         public Vector3 position;
-        Quaternion localRotation = Quaternion.identity;
-
-        /// <summary>A zero quaternion reads back as identity, as in Unity.</summary>
-        public Quaternion rotation
-        {
-            get { return localRotation; }
-            set { localRotation = value.x == 0 && value.y == 0 && value.z == 0 && value.w == 0 ? Quaternion.identity : value; }
-        }
+        public Quaternion rotation = Quaternion.identity;
 
         /// <summary>Rotates by Euler angles in degrees, in local space.</summary>
         public void Rotate(Vector3 eulers)

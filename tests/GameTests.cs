@@ -243,7 +243,8 @@ public class GameTests
     public void TutorialTeachesTricksAndOpensLevelSelect()
     {
         string output = Play("tap Start_Action\ntap Action_Next\nshow\nenter DownTrigger Road\ntap TutorialOk1\nshow\n" +
-                             "exit DownTrigger Road\nwait 0.5\ntap ForwardFlip\nwait 1\nshow\nmove Character 20 0 0\nshow\n" +
+                             "exit DownTrigger Road\nwait 0.5\ntap ForwardFlip\nwait 1\nshow\ntap ForwardFlipOff\ntap RightRotation\nwait 0.25\n" +
+                             "move Character 20 0 0\nshow\n" +
                              "tap TutorialOk2\nenter DownTrigger Road\nshow\ntap TutorialStartFinish\n");
         string[] shows = output.Split("scene Tutorial\nMenu");
         Assert.StartsWith("Tutorial1 on", Shown(shows[1], "Tutorial1"));
@@ -251,6 +252,7 @@ public class GameTests
         Assert.StartsWith("ForwardFlip on", Shown(shows[3], "ForwardFlip"));
         Assert.DoesNotContain("rotation=(0, 0, 0, 1)", Shown(shows[3], "Sedan"));
         Assert.StartsWith("Tutorial2 on", Shown(shows[4], "Tutorial2"));
+        Assert.DoesNotContain("rotation=(0, 0, 0, ", Shown(shows[4], "HowerboardCOM"));
         Assert.StartsWith("TutorialFinish on", Shown(shows[5], "TutorialFinish"));
         Assert.Equal("scene SelectLevel", LastScene(output));
         Assert.Contains("IsTutorialShowed=1", Saved());
