@@ -61,7 +61,7 @@ public class UserActions_Game : MonoBehaviour {
 
     public void Jump() {
         ResetHelper.ResetStatics("Game", false);
-        // Flip and jump input is ignored while the jump animation is playing.
+        // Jump and flip presses are ignored while the jump animation is playing; releases are not.
         if (!Data_Game.Anim.GetBool ("IsJump")) {
             CharacterColliderController.IsJump = true;
         }
@@ -97,11 +97,8 @@ public class UserActions_Game : MonoBehaviour {
     }
 
     public void ForwardFlipOff() {
-        if (!Data_Game.Anim.GetBool("IsJump"))
-        {
-            CharacterColliderController.IsForwardFlip = false;
-            CharacterColliderController.scoreThreshold = 0.99f;
-        }
+        CharacterColliderController.IsForwardFlip = false;
+        CharacterColliderController.scoreThreshold = 0.99f;
     }
 
     public void BackFlip() {
@@ -113,11 +110,8 @@ public class UserActions_Game : MonoBehaviour {
     }
 
     public void BackFlipOff() {
-        if (!Data_Game.Anim.GetBool("IsJump"))
-        {
-            CharacterColliderController.IsBackFlip = false;
-            CharacterColliderController.scoreThreshold = 0.99f;
-        }
+        CharacterColliderController.IsBackFlip = false;
+        CharacterColliderController.scoreThreshold = 0.99f;
     }
 
 
