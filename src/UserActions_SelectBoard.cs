@@ -91,9 +91,9 @@ public class UserActions_SelectBoard : MonoBehaviour {
             CommonData.score -= Data_SelectBoard.prize;
             DataBaseHelper.Save_Score();
 
-            // Ownership is a count, not a set: buying raises the number of owned boards, so boards
-            // are treated as owned in index order.
-            CommonData.accessedBoardsCount++;
+            // Ownership is a count, not a set: boards are owned in index order, so buying a board
+            // owns it and every board below it.
+            CommonData.accessedBoardsCount = CommonData.selectedBoard + 1;
             DataBaseHelper.Save_AccessBoardCount();
 
             RenderComponent();

@@ -88,6 +88,12 @@ public class GameTests
         Assert.Contains("\"1000\"", Shown(output, "Score"));
         Assert.StartsWith("Play on", Shown(output, "Play"));
         Assert.Contains("AccessBoardCount=2", Saved());
+        File.Delete(Path.Combine(folder, "PlayerPrefs.txt"));
+        output = Play("tap Start_Action\n" + string.Concat(Enumerable.Repeat("tap Action_GetMoney\n", 25)) +
+                      "tap Action_Left\ntap Action_Buy\nshow\n");
+        Assert.StartsWith("Board2 on", Shown(output, "Board2"));
+        Assert.StartsWith("Play on", Shown(output, "Play"));
+        Assert.Contains("AccessBoardCount=3", Saved());
     }
 
     [Fact]
