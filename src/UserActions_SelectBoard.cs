@@ -25,11 +25,13 @@ public class UserActions_SelectBoard : MonoBehaviour {
             SceneManager.LoadScene("Start");
         }
 
-        // asyncOperator stays null until a load starts; the exception from the empty catch is
-        // swallowed every frame until then.
+        // asyncOperator stays null until a load starts, so the bar follows it only from then.
         try
         {
-            progressBar.fillAmount = asyncOperator.progress;
+            if (asyncOperator != null)
+            {
+                progressBar.fillAmount = asyncOperator.progress;
+            }
         }
         catch (Exception ex)
         {

@@ -32,7 +32,10 @@ public class UserActions_SelectLevel : MonoBehaviour {
 
         try
         {
-            progressBar.fillAmount = asyncOperator.progress;
+            if (asyncOperator != null)
+            {
+                progressBar.fillAmount = asyncOperator.progress;
+            }
         }
         catch (Exception ex)
         { 
