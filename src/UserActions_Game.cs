@@ -35,7 +35,7 @@ public class UserActions_Game : MonoBehaviour {
 	}
 
     private void _LoadCanvas() {
-        CommonData.score = Data_Game.Score;
+        CommonData.score += Data_Game.Score;
         DataBaseHelper.Save_Score();
 
         // A level is unlocked only when clearing the highest unlocked one, with a maximum of 10.

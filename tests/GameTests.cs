@@ -183,7 +183,10 @@ public class GameTests
         Assert.StartsWith("SuccessCanvas off", Shown(shows[1], "SuccessCanvas"));
         Assert.StartsWith("SuccessCanvas on", Shown(shows[2], "SuccessCanvas"));
         Assert.Contains("AccessLevelCount=2", Saved());
+        Assert.Contains("Score=150", Saved());
         Assert.Equal("scene SelectBoard", LastScene(output));
+        Play("tap Start_Action\ntap Action_GetMoney\ntap Action_Next\nkey escape\ntap Level1_Action\ntap RightRotation\nwait 15\n");
+        Assert.Contains("Score=1300", Saved());
         Assert.Contains("\"120\"", Shown(Play(ToLevel1 + "tap RightRotation\nwait 15\ntap Next_Action\nshow\n"), "ScoreNeed"));
     }
 
