@@ -23,7 +23,7 @@ public class CharacterColliderController : MonoBehaviour
     /// <summary>
     /// Time.time when the level clock started; the run fails once Data_Game.TimeNeed has passed.
     /// </summary>
-    public static float TimeLeft;
+    public static float LevelStartTime;
     public static bool IsJump { get; set; }
     public static bool IsRightRotating { get; set; }
     public static bool IsLeftRotating { get; set; }
@@ -40,7 +40,7 @@ public class CharacterColliderController : MonoBehaviour
         Jumping();
         Scoring();
 
-        if (Time.time - TimeLeft > Data_Game.TimeNeed)
+        if (Time.time - LevelStartTime > Data_Game.TimeNeed)
         {
             isFailing = true;
         }

@@ -96,7 +96,7 @@ public class FailController : MonoBehaviour
         gameObject_Character1.transform.rotation = startQuaternion;
         mainCanvas.SetActive(true);
         loseCanvas.SetActive(false);
-        CharacterColliderController.TimeLeft = Time.time;
+        CharacterColliderController.LevelStartTime = Time.time;
         // Levels outside 1 to 10 match no case and leave the position unchanged.
         switch (CommonData.levelNumber)
         {

@@ -17,7 +17,7 @@ public class ResetHelper {
             CharacterColliderController.isFailing = false;
             if (full) {
                 UserActions_Game.success = false;
-                CharacterColliderController.TimeLeft = Time.time;
+                CharacterColliderController.LevelStartTime = Time.time;
             }
         }
         else if (scene == "Tutorial") {
