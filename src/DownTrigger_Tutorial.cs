@@ -20,7 +20,7 @@ public class DownTrigger_Tutorial : MonoBehaviour
     public GameObject buttonBackFlip;
     public GameObject buttonLeftRotation;
     public GameObject buttonRightRotation;
-    float time_Score;
+    float time_LeftGround;
 
     bool isTutorialOpen;
 
@@ -39,7 +39,7 @@ public class DownTrigger_Tutorial : MonoBehaviour
         {
             return;
         }
-        time_Score = 0;
+        time_LeftGround = 0;
         IsOnTriggerStay = true;
     }
 
@@ -54,7 +54,7 @@ public class DownTrigger_Tutorial : MonoBehaviour
         {
             return;
         }
-        time_Score = 0;
+        time_LeftGround = 0;
         IsOnTriggerStay = true;
     }
 
@@ -71,15 +71,15 @@ public class DownTrigger_Tutorial : MonoBehaviour
         }
 
         // The board counts as airborne once it has been off the ground for 0.5 seconds from this
-        // exit; touching ground again clears time_Score and cancels it.
-        time_Score = Time.time;
+        // exit; touching ground again clears time_LeftGround and cancels it.
+        time_LeftGround = Time.time;
     }
 
     void Update()
     {
-        if (time_Score != 0 && Time.time - time_Score >= 0.5)
+        if (time_LeftGround != 0 && Time.time - time_LeftGround >= 0.5)
         {
-            time_Score = 0;
+            time_LeftGround = 0;
             IsOnTriggerStay = false;
         }
         _RenderButtons();
