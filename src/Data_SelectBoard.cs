@@ -8,5 +8,5 @@ public class Data_SelectBoard : MonoBehaviour {
     /// Price of the currently shown locked board; 0 when the board is owned or nothing priced is
     /// shown.
     /// </summary>
-    public static int prize = 0;
+    public static int price = 0;
 }

@@ -15,6 +15,6 @@ public class Init_SelectBoard : MonoBehaviour {
     {
         howerboards[CommonData.selectedBoard].SetActive(true);
         textScore.text = CommonData.score + System.String.Empty;
-        Data_SelectBoard.prize = 0;
+        Data_SelectBoard.price = 0;
     }
 }

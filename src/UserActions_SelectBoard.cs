@@ -87,10 +87,10 @@ public class UserActions_SelectBoard : MonoBehaviour {
 	}
 
     public void Action_Buy() {
-        // prize comes from RenderPrize; if the shown board has no priced case, prize is still 0
+        // price comes from RenderPrice; if the shown board has no priced case, price is still 0
         // and the purchase is free.
-        if (CommonData.score >= Data_SelectBoard.prize) {
-            CommonData.score -= Data_SelectBoard.prize;
+        if (CommonData.score >= Data_SelectBoard.price) {
+            CommonData.score -= Data_SelectBoard.price;
             DataBaseHelper.Save_Score();
 
             // Ownership is a count, not a set: boards are owned in index order, so buying a board
@@ -119,7 +119,7 @@ public class UserActions_SelectBoard : MonoBehaviour {
     private void RenderComponent() {
         RenderBoards ();
         RenderButtons ();
-        RenderPrize ();
+        RenderPrice ();
         RenderScore ();
     }
 
@@ -142,16 +142,16 @@ public class UserActions_SelectBoard : MonoBehaviour {
         }
     }
 
-    private void RenderPrize() {
+    private void RenderPrice() {
         if (buttonBuy.activeSelf) {
             switch (CommonData.selectedBoard) {
                 case 1:
-                    Data_SelectBoard.prize = 10000;
-                    textPrize.text = "$ " + Data_SelectBoard.prize;
+                    Data_SelectBoard.price = 10000;
+                    textPrize.text = "$ " + Data_SelectBoard.price;
                     break;
                 case 2:
-                    Data_SelectBoard.prize = 25000;
-                    textPrize.text = "$ " + Data_SelectBoard.prize;
+                    Data_SelectBoard.price = 25000;
+                    textPrize.text = "$ " + Data_SelectBoard.price;
                     break;
             }
         }
