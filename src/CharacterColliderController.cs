@@ -145,7 +145,7 @@ public class CharacterColliderController : MonoBehaviour
         {
             isTrickScored = true;
             Data_Game.Score += 10;
-            text_Score.text = Data_Game.Score + System.String.Empty;
+            text_Score.text = Data_Game.Score.ToString();
         }
     }
 }

@@ -22,7 +22,7 @@ public class Init_Game : MonoBehaviour {
     private void Start() {
         // ScoreNeed is set in SwitchLevel during Awake, so reading it in Start shows the current
         // level's target.
-        scoreNeed_Text.text = Data_Game.ScoreNeed + System.String.Empty;
+        scoreNeed_Text.text = Data_Game.ScoreNeed.ToString();
     }
     private void Init() {
         // A previous scene may have left time paused (success or pause canvas), so time is
@@ -41,7 +41,7 @@ public class Init_Game : MonoBehaviour {
     private void InitComponents() {
         Data_Game.Anim = GameObject.Find("Character").GetComponent<Animator>();
 
-        score_Text.text = Data_Game.Score + System.String.Empty;
+        score_Text.text = Data_Game.Score.ToString();
 
         // selectedBoard indexes boardObjects directly; the array must hold an entry for every
         // board index the shop can select.

@@ -14,7 +14,7 @@ public class Init_SelectBoard : MonoBehaviour {
     void Start ()
     {
         howerboards[CommonData.selectedBoard].SetActive(true);
-        textScore.text = CommonData.score + System.String.Empty;
+        textScore.text = CommonData.score.ToString();
         Data_SelectBoard.price = 0;
     }
 }

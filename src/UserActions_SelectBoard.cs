@@ -158,7 +158,7 @@ public class UserActions_SelectBoard : MonoBehaviour {
     }
 
     private void RenderScore() {
-        textScore.text = CommonData.score + System.String.Empty;
+        textScore.text = CommonData.score.ToString();
     }
 
 }
